@@ -6,6 +6,8 @@ using Xunit;
 
 /// <summary>Loads the example's scenes afresh and reaches their objects, as the program does.</summary>
 static class Play {
+	public static GameObject Enemy;
+
 	public static void Load(string scene) {
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
@@ -17,14 +19,19 @@ static class Play {
 	public static T Get<T>(string objectName) where T : class => GameObject.Find(objectName).GetComponent<T>();
 	public static string Text(string objectName) => Get<UnityEngine.UI.Text>(objectName).text;
 	public static GameObject Player => GameObject.Find("2D Character");
+	public static GameAttribute State => GameAttribute.instance;
 
-	/// <summary>The game with the player standing still at the start, and no enemies falling.</summary>
-	public static void StillGame() {
+	/// <summary>The Game scene with no enemies falling; the player stands still unless running.</summary>
+	public static void Game(bool running = false, System.Action setUp = null) {
 		Load("Game");
-		Get<Platformer2DUserControl>("2D Character").speed = -1;
+		setUp?.Invoke();
+		if (!running) Get<Platformer2DUserControl>("2D Character").speed = -1;
+		Enemy = Get<SpawnScript>("Spawner").obj[0];
 		GameObject.Find("Spawner").SetActive(false);
 		Host.RunFrames(5);
 	}
+
+	public static GameObject Drop(GameObject prefab, Vector3 at) => (GameObject)Object.Instantiate(prefab, at, Quaternion.identity);
 
 	public static string Log(System.Action act) {
 		TextWriter err = System.Console.Error;
