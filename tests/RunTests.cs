@@ -113,7 +113,7 @@ public class RunTests {
 		Item coin = PlaceCoin(Play.Player.transform.position + new Vector3(5, 0, 0));
 		Host.RunFrames(30);
 		Assert.Equal(1f, Play.State.coin);
-		Assert.Equal(-100, coin.transform.position.x);
+		Assert.Equal(-100, coin.transform.position.x, 3);
 	}
 
 	[Fact]

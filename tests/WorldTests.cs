@@ -8,11 +8,14 @@ public class WorldTests {
 	static bool Parked(GameObject go) => go.transform.position.x == -100 && go.transform.position.y == -100;
 	static Vector3 Pos(string name) => GameObject.Find(name).transform.position;
 
-	/// <summary>Whether chunk k's strips stand where one of the styles puts them, with the chunk at x.</summary>
+	/// <summary>Whether chunk k's strips stand where one of the styles puts them, with the chunk at x,
+	/// and its coins are laid when that style has any.</summary>
 	static bool LaidFromAStyle(int k, float x) {
 		var styles = new BgStyles();
 		styles.initBgStyles();
-		return Enumerable.Range(0, 21).Any(s => Enumerable.Range(0, 16).All(code => {
+		bool coinsLaid = Host.SceneObjects().Any(o => o.name.StartsWith("CoinGrp[" + k + "]") && !Parked(o));
+		return Enumerable.Range(0, 21).Any(s => Enumerable.Range(0, 5).Any(row => Enumerable.Range(0, styles.BgStyleObj[s].getNumChars(row))
+			.Any(i => styles.BgStyleObj[s].getChars(row, i)[2] is > 15 and not 31)) == coinsLaid && Enumerable.Range(0, 16).All(code => {
 			Vector3 p = Pos("BgItem[" + k + "][" + code / 4 + "][" + code % 4 + "]");
 			int[] at = Enumerable.Range(0, 5).SelectMany(row => Enumerable.Range(0, styles.BgStyleObj[s].getNumChars(row))
 				.Select(i => styles.BgStyleObj[s].getChars(row, i))).FirstOrDefault(c => c[2] == code);
@@ -30,7 +33,6 @@ public class WorldTests {
 		Assert.Equal(start + 192, Pos("BgEpObj[1]").x, 3);
 		Assert.True(LaidFromAStyle(0, start));
 		Assert.True(LaidFromAStyle(1, start + 96));
-		Assert.Contains(Host.SceneObjects(), o => o.name.StartsWith("CoinGrp[0]") && !Parked(o));
 
 		float end1 = Pos("BgEpObj[1]").x;
 		Play.Player.transform.position = new Vector3(Pos("BgEpObj[0]").x + 19, 2.5f, 0);

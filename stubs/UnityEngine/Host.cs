@@ -20,7 +20,7 @@ namespace UnityEngine {
 		static bool loading;
 		static string levelToLoad;
 		static float fixedTime;
-		public static int frameCount { get; private set; }
+		static int frameCount;
 		public static bool quitRequested;
 
 		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public int frame; public bool stopped; }
@@ -59,7 +59,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Calls a message by name on a script, private ones too; a fault is logged, as the engine does.</summary>
-		public static void Send(MonoBehaviour b, string message, params object[] args) {
+		internal static void Send(MonoBehaviour b, string message, params object[] args) {
 			MethodInfo m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null) return;
 			try { m.Invoke(b, args); } catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }

@@ -9,7 +9,6 @@ namespace UnityEngine {
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-		public override string ToString() => "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")";
 	}
 
 	public struct Vector3 {

@@ -70,10 +70,10 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : class {
 			if (destroyed) throw new InvalidOperationException("The object of type GameObject has been destroyed but you are still trying to access it.");
-			return components.OfType<T>().FirstOrDefault();
+			return Components.OfType<T>().FirstOrDefault();
 		}
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-		public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
+		public Component GetComponent(string type) => Components.FirstOrDefault(c => c.GetType().Name == type);
+		public T[] GetComponents<T>() where T : class => Components.OfType<T>().ToArray();
 		internal IEnumerable<Component> Components => components.Where(c => !c.destroyed);
 
 		public static GameObject Find(string name) => Host.Live().FirstOrDefault(o => o.name == name);
