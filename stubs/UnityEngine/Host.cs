@@ -110,7 +110,7 @@ namespace UnityEngine {
 			Time.time += Time.deltaTime;
 			Each("Start");
 			fixedTime += Time.deltaTime;
-			if (Time.timeScale > 0 && fixedTime >= frameTime - 1e-6f) {
+			if (fixedTime >= frameTime - 1e-6f) {
 				fixedTime -= frameTime;
 				Each("FixedUpdate");
 				Physics2D.Step(frameTime);

@@ -64,7 +64,7 @@ namespace UnityEngine {
 			T c = new T();
 			c.gameObject = this;
 			components.Add(c);
-			if (c is MonoBehaviour && !(transform is null)) Host.Wake(this);
+			if (c is MonoBehaviour) Host.Wake(this);
 			return c;
 		}
 
@@ -155,7 +155,7 @@ namespace UnityEngine {
 		public Quaternion rotation = Quaternion.identity;
 
 		public Vector3 localPosition { get => local; set => local = value; }
-		Vector3 lossyScale => parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
+		internal Vector3 lossyScale => parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
 		public Vector3 position {
 			get => parentTransform is null ? local : parentTransform.position + Vector3.Scale(parentTransform.lossyScale, local);
@@ -165,8 +165,6 @@ namespace UnityEngine {
 				local = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
 			}
 		}
-
-		internal Vector3 scale => lossyScale;
 
 		public Transform parent {
 			get => parentTransform;

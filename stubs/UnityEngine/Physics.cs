@@ -21,7 +21,7 @@ namespace UnityEngine {
 		public bool isTrigger;
 		public Vector2 offset;
 		internal abstract Vector2 half { get; }
-		internal Vector2 center => transform.position + Vector3.Scale(transform.scale, offset);
+		internal Vector2 center => transform.position + Vector3.Scale(transform.lossyScale, offset);
 
 		internal Rigidbody2D body {
 			get {
@@ -40,12 +40,12 @@ namespace UnityEngine {
 
 	public class BoxCollider2D : Collider2D {
 		public Vector2 size = new Vector2(1, 1);
-		internal override Vector2 half => new Vector2(MathF.Abs(transform.scale.x) * size.x / 2, MathF.Abs(transform.scale.y) * size.y / 2);
+		internal override Vector2 half => new Vector2(MathF.Abs(transform.lossyScale.x) * size.x / 2, MathF.Abs(transform.lossyScale.y) * size.y / 2);
 	}
 
 	public class CircleCollider2D : Collider2D {
 		public float radius = 0.5f;
-		float worldRadius => radius * MathF.Max(MathF.Abs(transform.scale.x), MathF.Abs(transform.scale.y));
+		float worldRadius => radius * MathF.Max(MathF.Abs(transform.lossyScale.x), MathF.Abs(transform.lossyScale.y));
 		internal override Vector2 half => new Vector2(worldRadius, worldRadius);
 
 		internal override float DistanceTo(Vector2 p) {
