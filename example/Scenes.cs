@@ -65,6 +65,7 @@ public static class Scenes {
 	}
 
 	static void Game() {
+		GameControl control = Obj("GameControl").AddComponent<GameControl>();
 		Obj("GameAttribute").AddComponent<GameAttribute>();
 
 		GameObject player = Obj("2D Character", x: -9.045844f, y: 2.879091f);
@@ -140,6 +141,10 @@ public static class Scenes {
 		Remover remover = Box(Obj("Remover", x: 10, y: 2), 1, 1, true).AddComponent<Remover>();
 		remover.splash = splash;
 		remover.character = player;
+		GameObject obstacle = Box(Obj("Obstacle", x: 18, y: 2.5f), 1, 1, true);
+		obstacle.tag = "Item";
+		obstacle.AddComponent<Item>().typeItem = Item.TypeItem.Obstacle;
+		obstacle.AddComponent<SpriteRenderer>();
 
 		GameObject gameOverScreen = Obj("GameOverScreen", active: false);
 		gameOverText gameOver = gameOverScreen.AddComponent<gameOverText>();
@@ -148,7 +153,6 @@ public static class Scenes {
 		gameOver.Distance = Label("RunDistance", gameOverScreen);
 		gameOver.BestDistance = Label("BestDistance", gameOverScreen);
 		GameObject relifePanel = Obj("RelifePanel", active: false);
-		GameControl control = Obj("GameControl").AddComponent<GameControl>();
 		control.gameOverScreen = gameOverScreen;
 		control.relifePowerUp = relifePanel;
 		control.relifeCoundLabel = Label("RelifeCountdown", relifePanel);

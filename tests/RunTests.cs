@@ -65,8 +65,7 @@ public class RunTests {
 	[Fact]
 	public void ObstacleIsHiddenUnlessIgnoredAndPlaysHitObjOnceSoundIsOn() {
 		Play.Game();
-		Item obstacle = PlaceCoin(new Vector3(40, 40, 0));
-		obstacle.typeItem = Item.TypeItem.Obstacle;
+		Item obstacle = Play.Get<Item>("Obstacle");
 		Assert.DoesNotContain("HitObj", Play.Log(obstacle.ItemGet));
 		Assert.Equal(-100, obstacle.transform.position.x);
 
