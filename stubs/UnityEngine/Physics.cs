@@ -8,12 +8,11 @@ namespace UnityEngine {
 
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
-		public float mass = 1;
 		public float gravityScale = 1;
 
 		public void AddForce(Vector2 force) {
-			velocity.x += force.x / mass * Host.frameTime;
-			velocity.y += force.y / mass * Host.frameTime;
+			velocity.x += force.x * Host.frameTime;
+			velocity.y += force.y * Host.frameTime;
 		}
 	}
 
