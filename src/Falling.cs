@@ -9,7 +9,7 @@ public class Falling : MonoBehaviour {
 
 		if (col.gameObject.tag == "Player") {
 
-			if (GameObject.FindGameObjectWithTag ("HealthBar").activeSelf) {
+			if (GameObject.FindGameObjectWithTag ("HealthBar")) {
 				GameObject.FindGameObjectWithTag ("HealthBar").SetActive (false);
 			}
 		

@@ -85,6 +85,13 @@ public class HealthTests {
 		Assert.Null(GameObject.FindGameObjectWithTag("HealthBar"));
 		Assert.False(GameObject.Find("Moving LayerObj").GetComponent<Animator>().enabled);
 		Assert.NotNull(GameObject.Find("GameOverScreen"));
+
+		Play.Game();
+		GameObject.Find("UI_life Display").SetActive(false);
+		Play.Player.transform.position = new Vector3(0, -14, 0);
+		Host.RunFrames(1);
+		Assert.Null(Play.Player);
+		Assert.NotNull(GameObject.Find("GameOverScreen"));
 	}
 
 	[Fact]
