@@ -11,6 +11,8 @@ public class GameAttribute : MonoBehaviour {
 	[HideInInspector]
 	public float coin = 0;
 	[HideInInspector]
+	public float savedCoin = 0; // the part of coin already added to the saved total
+	[HideInInspector]
 	public int level = 0;
 	[HideInInspector]
 	public bool gameOver = false;
@@ -107,6 +109,7 @@ public class GameAttribute : MonoBehaviour {
 		speed = starterSpeed;
 		distance = 0;
 		coin = 0;
+		savedCoin = 0;
 		life = starterLife;
 		level = 0;
 		pause = false;
@@ -122,9 +125,10 @@ public class GameAttribute : MonoBehaviour {
 	public void setCoins (){
 		
 		print ("setCoins");
-		// Adds this run's coins to the saved total; a missing key reads as 0.
+		// Adds this run's coins not saved yet to the saved total; a missing key reads as 0.
 		float ExistingCoins = PlayerPrefs.GetFloat ("totalCollectedCoins");
-		updateCoins (ExistingCoins + coin);
+		updateCoins (ExistingCoins + coin - savedCoin);
+		savedCoin = coin;
 	}
 	
 	public void updateCoins(float updateCoin){

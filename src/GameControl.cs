@@ -154,6 +154,7 @@ public class GameControl : MonoBehaviour
         GameObject.Find("UI_life Display").GetComponent<FollowPlayer>().enabled = true;
         SmoothCamera2D.instance.Reset();
         GameAttribute.instance.coin = 0;
+        GameAttribute.instance.savedCoin = 0;
         GameAttribute.instance.distance = 0;
         setCoin = true;
     }

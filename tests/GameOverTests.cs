@@ -82,6 +82,9 @@ public class GameOverTests {
 		Host.RunFrames(30);
 		Assert.False(Play.State.bgWorldReset);
 		Assert.True(Play.Player.GetComponent<Platformer2DUserControl>().enabled);
+		Play.State.coin = 3;
+		Control.pausebtn();
+		Assert.Equal(7f, PlayerPrefs.GetFloat("totalCollectedCoins"));
 
 		Control.switchMenuScreen();
 		Host.RunFrames(1);
@@ -99,6 +102,9 @@ public class GameOverTests {
 		Assert.Equal(20f, Play.State.distance);
 		Control.resumeBtn();
 		Assert.Equal(1, Time.timeScale);
+		Control.pausebtn();
+		Control.resumeBtn();
+		Assert.Equal(6f, PlayerPrefs.GetFloat("totalCollectedCoins"));
 
 		Play.Get<Platformer2DUserControl>("2D Character").speed = 0;
 		Play.State.Pause(true);
