@@ -27,9 +27,6 @@ public class VideoAD : MonoBehaviour {
 
 	public void PlayAVideo()
 	{
-		AdColony.ShowVideoAd ("YOUR_ADCOLONY_ZONE_ID");
-		AdColony.ShowVideoAd(zoneString);
-		
 		if (AdColony.IsVideoAvailable(zoneString))
 		{
 			Debug.Log("Play AdColony Video");

@@ -77,7 +77,7 @@ public class MenuTests {
 	public void ShownVideoAddsThreeHundredAndTheButtonReturnsWhenAVideoIsAvailable() {
 		Play.Load("Menu");
 		Host.RunFrames(1);
-		Play.Get<VideoAD>("VideoButton").PlayAVideo();
+		Assert.Contains("Play AdColony Video", Play.Log(Play.Get<VideoAD>("VideoButton").PlayAVideo));
 		Host.RunFrames(1);
 		Assert.Equal(300f, PlayerPrefs.GetFloat("totalCollectedCoins"));
 		Assert.NotNull(GameObject.Find("VideoButton"));
