@@ -11,7 +11,8 @@ public class scoreScript : MonoBehaviour {
  
     void OnDisable () {
         //store the highscore for future reference
-        PlayerPrefs.SetInt("score", (int)playerScore * 100);
+        if ((int)playerScore * 100 > PlayerPrefs.GetInt("score"))
+            PlayerPrefs.SetInt("score", (int)playerScore * 100);
     }
  
     public void IncreaseScore (int amount) {

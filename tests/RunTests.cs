@@ -95,8 +95,13 @@ public class RunTests {
 		Host.RunFrames(10);
 		Assert.Equal(distance, Play.State.distance);
 
-		Play.Get<scoreScript>("ScoreGUI").IncreaseScore(3);
-		Object.Destroy(GameObject.Find("ScoreGUI"));
+		GameObject scoreGui = GameObject.Find("ScoreGUI");
+		GameObject lowerScore = Play.Drop(scoreGui, Vector3.zero);
+		scoreGui.GetComponent<scoreScript>().IncreaseScore(3);
+		Object.Destroy(scoreGui);
+		Host.RunFrames(1);
+		Assert.Equal(300, PlayerPrefs.GetInt("score"));
+		Object.Destroy(lowerScore);
 		Host.RunFrames(1);
 		Assert.Equal(300, PlayerPrefs.GetInt("score"));
 	}
