@@ -157,7 +157,7 @@ using System.Collections.Generic;
   
 	private void FixedUpdate() {
 		if (loadingComplete) {
-			if (!GameAttribute.instance.pause || !GameAttribute.instance.gameOver) {
+			if (!GameAttribute.instance.pause && !GameAttribute.instance.gameOver) {
 				moveBgs();
 			}
 		}
