@@ -133,7 +133,7 @@ public class PlatformerCharacter2D : MonoBehaviour
             // Set whether or not the character is crouching in the animator
             anim.SetBool("Crouch", crouch);
             //only control the player if grounded or airControl is turned on
-            if (grounded || airControl || !GameAttribute.instance.pause)
+            if (grounded || airControl)
             {
                 // Reduce the speed if crouching by the crouchSpeed multiplier
                 move = (crouch ? move * crouchSpeed : move);

@@ -19,6 +19,11 @@ public class RunTests {
 		Assert.Equal(x + 5, Play.Player.transform.position.x, 1);
 		Assert.Equal(2.5f, Play.Player.transform.position.y, 1);
 
+		PlatformerCharacter2D character = Play.Player.GetComponent<PlatformerCharacter2D>();
+		character.Move(-1, false, false);
+		Assert.False(character.facingRight);
+		Assert.Equal(-1, Play.Player.transform.localScale.x);
+
 		Input.Press("Jump");
 		Host.RunFrames(10);
 		Assert.True(Play.Player.transform.position.y > 4);
@@ -30,11 +35,6 @@ public class RunTests {
 		Input.Press("Jump");
 		Host.RunFrames(2);
 		Assert.True(Body.velocity.y < 0);
-
-		PlatformerCharacter2D character = Play.Player.GetComponent<PlatformerCharacter2D>();
-		character.Move(-1, false, false);
-		Assert.False(character.facingRight);
-		Assert.Equal(-1, Play.Player.transform.localScale.x);
 	}
 
 	[Fact]
