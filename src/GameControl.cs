@@ -94,8 +94,8 @@ public class GameControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Each press flips soundEnable and stores the matching sound setting. Only the disabling
-    /// branch switches the sound manager components off.
+    /// Each press flips soundEnable, stores the matching sound setting and switches the sound
+    /// manager components off or on.
     /// </summary>
     public void gameOverSound()
     {
@@ -110,6 +110,8 @@ public class GameControl : MonoBehaviour
         {
             soundEnable = false;
         GameAttribute.instance.setSound("SoundEnable");
+            GameObject.Find("SoundManager").GetComponent<SoundManager>().enabled = true;
+            GameObject.Find("SoundManager").GetComponent<AudioSource>().enabled = true;
         }
     }
     public void pausebtn()

@@ -118,12 +118,6 @@ public class GameOverTests {
 	[Fact]
 	public void SoundSettingFlipsAndTheManagerComesOnAtDistanceTen() {
 		Play.Game();
-		Control.gameOverSound();
-		Assert.Equal("SoundDisble", PlayerPrefs.GetString("sound"));
-		Assert.False(GameObject.Find("SoundManager").GetComponent<AudioSource>().enabled);
-		Control.gameOverSound();
-		Assert.Equal("SoundEnable", PlayerPrefs.GetString("sound"));
-
 		Play.State.soundEn = true;
 		Play.State.distance = 9;
 		Host.RunFrames(1);
@@ -132,6 +126,12 @@ public class GameOverTests {
 		Host.RunFrames(1);
 		Assert.True(GameObject.Find("SoundManager").GetComponent<SoundManager>().enabled);
 		Assert.True(GameObject.Find("SoundManager").GetComponent<AudioSource>().enabled);
+
+		Control.gameOverSound();
+		Assert.Equal("SoundDisble", PlayerPrefs.GetString("sound"));
+		Assert.False(GameObject.Find("SoundManager").GetComponent<AudioSource>().enabled);
+		Control.gameOverSound();
+		Assert.Equal("SoundEnable", PlayerPrefs.GetString("sound"));
 	}
 
 	[Fact]
