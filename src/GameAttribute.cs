@@ -115,9 +115,8 @@ public class GameAttribute : MonoBehaviour {
 		pause = false;
 		isPlaying = true;
 		
-		// Needs both BgItem.instance and Item.instance to be set.
-		BgItem.instance.Reset ();
-		Item.instance.Reset ();
+		foreach (BgItem bgItem in FindObjectsOfType<BgItem> ()) bgItem.Reset ();
+		foreach (Item item in FindObjectsOfType<Item> ()) item.Reset ();
 		powerUp2xEn = false;
 	}
 	

@@ -29,6 +29,8 @@ namespace UnityEngine {
 			return copy;
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Object => Host.Live().SelectMany(o => o.GetComponents<T>()).ToArray();
+
 		public static void Destroy(Object obj) { if (!IsNull(obj)) Host.destroyQueue.Add(obj); }
 
 		public static void DontDestroyOnLoad(Object obj) {
