@@ -7,7 +7,7 @@ using UnityEngine;
 // ##  example of a look up table
 // ## | [int bendName] | posX0 | posY0 | posX1 | PosY1 | PosX1 | PosY1 |
 
-public class BaseLut : MonoBehaviour
+public class BaseLut
 {
 	// ## this sets the LUT name so that it can be called by name from another script
 	int lutName;

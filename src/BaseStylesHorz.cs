@@ -12,7 +12,7 @@ using UnityEngine;
 // |[int styleName]|  | startCol | startRow | charsRow[3] | rPath  | <<+ startCol | startRow | charName | rPath>>+
 // |[int styleName]|  | startCol | startRow | charsRow[4] | rPath  | <<+ startCol | startRow | charName | rPath>>+
 
-public class BaseStylesHorz : MonoBehaviour
+public class BaseStylesHorz
 {
 	//  ## this is implemented and take names of each style arrangment
 	//  ## the values are then used as ids of the game items inside the look up table

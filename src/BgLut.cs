@@ -4,7 +4,7 @@ using UnityEngine;
 // ##  example of a look up table
 // ## | [int bendName] | posX0 | posY0 | posX1 | PosY1 | PosX1 | PosY1 |
 
-public class BgLut : MonoBehaviour
+public class BgLut
 {
 	// ## keeps the total number of Lut
 	int TotalnoOfLut = 50;

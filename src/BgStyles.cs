@@ -8,7 +8,7 @@ using UnityEngine;
 // |[int styleName]|  | startCol | startRow | charsRow[3] | rPath  | <<+ startCol | startRow | charName | rPath>>+
 // |[int styleName]|  | startCol | startRow | charsRow[4] | rPath  | <<+ startCol | startRow | charName | rPath>>+
 
-public class BgStyles : MonoBehaviour
+public class BgStyles
 {
 
 	// ## keeps the total number of styles/LUT
