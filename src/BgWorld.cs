@@ -377,7 +377,7 @@ using System.Collections.Generic;
       // The chunk is recycled once the player is iniOffset (20) past its end marker, or at once
       // when a world reset is requested.
       if ((player.transform.position.x - iniOffset > 
-           qBg[0].EpObj.transform.position.x) ||
+           qBg[SM1].EpObj.transform.position.x) ||
 					  (GameAttribute.instance.bgWorldReset)) {
         startHurdlesSM1 = false;
         firstIntroSM1Chars = false;
@@ -419,10 +419,10 @@ using System.Collections.Generic;
     ///RESET THE RECYCLING BINS!!!
     for (int p = 0; p < gnd_Prefab.Count; p++) {
       for (int k = NumPF_BG[p], j = 0; j < k; j++) {
-        if (qBg[0].gndComp[p].gndObj[j].bgItemActive) {
-          qBg[0].gndComp[p].gndObj[j].transform.position = posStart;
-          qBg[0].gndComp[p].gndObj[j].bgItemActive = false;
-          qBg[0].gndComp[p].gndObj[j].transform.parent = null;
+        if (qBg[SM1].gndComp[p].gndObj[j].bgItemActive) {
+          qBg[SM1].gndComp[p].gndObj[j].transform.position = posStart;
+          qBg[SM1].gndComp[p].gndObj[j].bgItemActive = false;
+          qBg[SM1].gndComp[p].gndObj[j].transform.parent = null;
         }
       }
     }
@@ -431,10 +431,10 @@ using System.Collections.Generic;
     yield return 0;
     for (int p = 0; p < item_Prefab.Count; p++) {
       for (int k = NumPF_ITEM[p], j = 0; j < k; j++) {
-        if (qBg[0].hurdle[p].itemObj[j].itemActive) {
-          qBg[0].hurdle[p].itemObj[j].transform.position = posStart;
-          qBg[0].hurdle[p].itemObj[j].itemActive = false;
-          qBg[0].hurdle[p].itemObj[j].transform.parent = null;
+        if (qBg[SM1].hurdle[p].itemObj[j].itemActive) {
+          qBg[SM1].hurdle[p].itemObj[j].transform.position = posStart;
+          qBg[SM1].hurdle[p].itemObj[j].itemActive = false;
+          qBg[SM1].hurdle[p].itemObj[j].transform.parent = null;
         }
       }
     }
@@ -444,10 +444,10 @@ using System.Collections.Generic;
       // Only the first 9 coins of each group are parked again, which covers every path length used
       // when placing them.
       for (int k = 9, j = 0; j < k; j++) {
-        if (qBg[0].coinGrp[p].itemObj[j].itemActive) {
-          qBg[0].coinGrp[p].itemObj[j].transform.position = posStart;
-          qBg[0].coinGrp[p].itemObj[j].itemActive = false;
-          qBg[0].coinGrp[p].itemObj[j].transform.parent = null;
+        if (qBg[SM1].coinGrp[p].itemObj[j].itemActive) {
+          qBg[SM1].coinGrp[p].itemObj[j].transform.position = posStart;
+          qBg[SM1].coinGrp[p].itemObj[j].itemActive = false;
+          qBg[SM1].coinGrp[p].itemObj[j].transform.parent = null;
         }
       }
     }
@@ -459,7 +459,7 @@ using System.Collections.Generic;
     }
     
     //get previous x-position of other SM
-    ep2x = qBg[1].EpObj.transform.position.x;
+    ep2x = qBg[SM2].EpObj.transform.position.x;
     
 		if (firstIntroSM1Chars) {
       // The first SM1 chunk starts half a width ahead: with the player at x = 100 it starts at 100
@@ -554,7 +554,7 @@ using System.Collections.Generic;
       break;
     case MOVING:
       if ((player.transform.position.x - iniOffset > 
-           qBg[1].EpObj.transform.position.x) ||
+           qBg[SM2].EpObj.transform.position.x) ||
 					  (GameAttribute.instance.bgWorldReset)) {
         firstIntroSM2Chars = false;
         
@@ -594,10 +594,10 @@ using System.Collections.Generic;
     ///RESET THE RECYCLING BINS!!!
     for (int p = 0; p < gnd_Prefab.Count; p++) {
       for (int k = NumPF_BG[p], j = 0; j < k; j++) {
-        if (qBg[1].gndComp[p].gndObj[j].bgItemActive) {
-          qBg[1].gndComp[p].gndObj[j].transform.position = posStart;
-          qBg[1].gndComp[p].gndObj[j].bgItemActive = false;
-          qBg[1].gndComp[p].gndObj[j].transform.parent = null;
+        if (qBg[SM2].gndComp[p].gndObj[j].bgItemActive) {
+          qBg[SM2].gndComp[p].gndObj[j].transform.position = posStart;
+          qBg[SM2].gndComp[p].gndObj[j].bgItemActive = false;
+          qBg[SM2].gndComp[p].gndObj[j].transform.parent = null;
         }
       }
     }
@@ -605,10 +605,10 @@ using System.Collections.Generic;
     yield return 0;
     for (int p = 0; p < item_Prefab.Count; p++) {
       for (int k = NumPF_ITEM[p], j = 0; j < k; j++) {
-        if (qBg[1].hurdle[p].itemObj[j].itemActive) {
-          qBg[1].hurdle[p].itemObj[j].transform.position = posStart;
-          qBg[1].hurdle[p].itemObj[j].itemActive = false;
-          qBg[1].hurdle[p].itemObj[j].transform.parent = null;
+        if (qBg[SM2].hurdle[p].itemObj[j].itemActive) {
+          qBg[SM2].hurdle[p].itemObj[j].transform.position = posStart;
+          qBg[SM2].hurdle[p].itemObj[j].itemActive = false;
+          qBg[SM2].hurdle[p].itemObj[j].transform.parent = null;
         }
       }
     }
@@ -616,10 +616,10 @@ using System.Collections.Generic;
     yield return 0;
     for (int p = 0; p < NumCOIN_GRP; p++) {
       for (int k = 9, j = 0; j < k; j++) {
-        if (qBg[1].coinGrp[p].itemObj[j].itemActive) {
-          qBg[1].coinGrp[p].itemObj[j].transform.position = posStart;
-          qBg[1].coinGrp[p].itemObj[j].itemActive = false;
-          qBg[1].coinGrp[p].itemObj[j].transform.parent = null;
+        if (qBg[SM2].coinGrp[p].itemObj[j].itemActive) {
+          qBg[SM2].coinGrp[p].itemObj[j].transform.position = posStart;
+          qBg[SM2].coinGrp[p].itemObj[j].itemActive = false;
+          qBg[SM2].coinGrp[p].itemObj[j].transform.parent = null;
         }
       }
     }
@@ -631,7 +631,7 @@ using System.Collections.Generic;
     }
     
     //get previous x-position of other SM
-    ep1x = qBg[0].EpObj.transform.position.x;
+    ep1x = qBg[SM1].EpObj.transform.position.x;
     
     if (firstIntroSM2Chars) {
       // The first SM2 chunk starts one and a half widths ahead, 100 - 20 + 144 = 224, so it
@@ -727,21 +727,21 @@ using System.Collections.Generic;
     
       // Code 31 is the chunk's end marker; it sits one step right of its column, e.g. column 7
       // gives 7 * 12 + 12 = 96.
-      if (charName == 31) {
+      if (charName == GD.EP) {
         lx = startCol * BgStep + BgStep;
       } else {
         lx = startCol * BgStep;
       }
     
-      if (startRow == 0) {
+      if (startRow == GD.TOP) {
         ly = topLy;
-      } else if (startRow == 1) {
+      } else if (startRow == GD.SUBT) {
         ly = subtLy;
-      } else if (startRow == 2) {
+      } else if (startRow == GD.MID) {
         ly = midLy;
-      } else if (startRow == 3) {
+      } else if (startRow == GD.SUBB) {
         ly = subbLy;
-      } else if (startRow == 4) {
+      } else if (startRow == GD.BOT) {
         ly = botLy;
       }
       
@@ -782,28 +782,28 @@ using System.Collections.Generic;
         qBg[SM].gndComp[0].gndObj[3].bgItemActive = true;
         break;
         
-      case 4:
+      case GD.GND1_S0:
         qBg[SM].gndComp[1].gndObj[0].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[1].gndObj[0].transform.localPosition = 
           new Vector3(lx, ly, 0);
         qBg[SM].gndComp[1].gndObj[0].bgItemActive = true;
         break;
-      case 5:
+      case GD.GND1_S1:
         qBg[SM].gndComp[1].gndObj[1].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[1].gndObj[1].transform.localPosition = 
           new Vector3(lx, ly, 0);
         qBg[SM].gndComp[1].gndObj[1].bgItemActive = true;
         break;
-      case 6:
+      case GD.GND1_S2:
         qBg[SM].gndComp[1].gndObj[2].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[1].gndObj[2].transform.localPosition = 
           new Vector3(lx, ly, 0);
         qBg[SM].gndComp[1].gndObj[2].bgItemActive = true;
         break;
-      case 7:
+      case GD.GND1_S3:
         qBg[SM].gndComp[1].gndObj[3].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[1].gndObj[3].transform.localPosition = 
@@ -811,28 +811,28 @@ using System.Collections.Generic;
         qBg[SM].gndComp[1].gndObj[3].bgItemActive = true;
         break;
         
-      case 8:
+      case GD.GND2_S0:
         qBg[SM].gndComp[2].gndObj[0].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[2].gndObj[0].transform.localPosition = 
           new Vector3(lx, ly, 0);
         qBg[SM].gndComp[2].gndObj[0].bgItemActive = true;
         break;
-      case 9:
+      case GD.GND2_S1:
         qBg[SM].gndComp[2].gndObj[1].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[2].gndObj[1].transform.localPosition = 
           new Vector3(lx, ly, 0);
         qBg[SM].gndComp[2].gndObj[1].bgItemActive = true;
         break;
-      case 10:
+      case GD.GND2_S2:
         qBg[SM].gndComp[2].gndObj[2].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[2].gndObj[2].transform.localPosition = 
           new Vector3(lx, ly, 0);
         qBg[SM].gndComp[2].gndObj[2].bgItemActive = true;
         break;
-      case 11:
+      case GD.GND2_S3:
         qBg[SM].gndComp[2].gndObj[3].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[2].gndObj[3].transform.localPosition = 
@@ -840,28 +840,28 @@ using System.Collections.Generic;
         qBg[SM].gndComp[2].gndObj[3].bgItemActive = true;
         break;
         
-      case 12:
+      case GD.GND3_S0:
         qBg[SM].gndComp[3].gndObj[0].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[3].gndObj[0].transform.localPosition = 
           new Vector3(lx, ly, 0);
         qBg[SM].gndComp[3].gndObj[0].bgItemActive = true;
         break;
-      case 13:
+      case GD.GND3_S1:
         qBg[SM].gndComp[3].gndObj[1].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[3].gndObj[1].transform.localPosition = 
           new Vector3(lx, ly, 0);
         qBg[SM].gndComp[3].gndObj[1].bgItemActive = true;
         break;
-      case 14:
+      case GD.GND3_S2:
         qBg[SM].gndComp[3].gndObj[2].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[3].gndObj[2].transform.localPosition = 
           new Vector3(lx, ly, 0);
         qBg[SM].gndComp[3].gndObj[2].bgItemActive = true;
         break;
-      case 15:
+      case GD.GND3_S3:
         qBg[SM].gndComp[3].gndObj[3].transform.parent = 
           qBg[SM].parentObj.transform;
         qBg[SM].gndComp[3].gndObj[3].transform.localPosition = 
@@ -869,15 +869,15 @@ using System.Collections.Generic;
         qBg[SM].gndComp[3].gndObj[3].bgItemActive = true;
         break;
       ////
-      case 23:
+      case GD.GND0_COINGRP_LIN:
         int pathIndex0 = 6;
         ly += gnd0Yoff;
         
         for (int k = 0; k < pathIndex0; k++) {
-          float nlx = lx + bl.BgLutObj[3].getX(k);
+          float nlx = lx + bl.BgLutObj[GD.COS_LUT0].getX(k);
           // Path y values are subtracted here, so the coins run downward from the raised start
           // height.
-          float nly = ly - bl.BgLutObj[3].getY(k);
+          float nly = ly - bl.BgLutObj[GD.COS_LUT0].getY(k);
           
           qBg[SM].coinGrp[0].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -889,14 +889,14 @@ using System.Collections.Generic;
           ic += 1;
         }
         break;
-      case 24:
+      case GD.GND0_COINGRP_GIG_GAG:
         int pathIndex1 = 8;
         // Raised by a fixed 3 and the path y is added, so this arc runs upward, unlike the groups
         // that subtract it.
         ly += 3.0f;
         for (int k = 0; k < pathIndex1; k++) {
-          float nlx = lx + bl.BgLutObj[0].getX(k);
-          float nly = ly + bl.BgLutObj[0].getY(k);
+          float nlx = lx + bl.BgLutObj[GD.SIN_LUT0].getX(k);
+          float nly = ly + bl.BgLutObj[GD.SIN_LUT0].getY(k);
           
           qBg[SM].coinGrp[1].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -908,13 +908,13 @@ using System.Collections.Generic;
           ic += 1;
         }
         break;
-      case 25:
+      case GD.GND1_COINGRP_LIN:
         int pathIndex2 = 7;
         ly += gnd1Yoff;
         
         for (int k = 0; k < pathIndex2; k++) {
-          float nlx = lx + bl.BgLutObj[1].getX(k);
-          float nly = ly - bl.BgLutObj[1].getY(k);
+          float nlx = lx + bl.BgLutObj[GD.SIN_LUT1].getX(k);
+          float nly = ly - bl.BgLutObj[GD.SIN_LUT1].getY(k);
           
           qBg[SM].coinGrp[2].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -926,13 +926,13 @@ using System.Collections.Generic;
           ic += 1;
         }
         break;
-      case 26:
+      case GD.GND1_COINGRP_RND:
         int pathIndex3 = 8;
         ly += gnd1Yoff;
         
         for (int k = 0; k < pathIndex3; k++) {
-          float nlx = lx + bl.BgLutObj[2].getX(k);
-          float nly = ly - bl.BgLutObj[2].getY(k);
+          float nlx = lx + bl.BgLutObj[GD.SIN_LUT2].getX(k);
+          float nly = ly - bl.BgLutObj[GD.SIN_LUT2].getY(k);
           
           qBg[SM].coinGrp[3].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -945,13 +945,13 @@ using System.Collections.Generic;
         }
         break;
         
-      case 27:
+      case GD.GND2_COINGRP_LIN:
         int pathIndex4 = 6;
         ly += gnd0Yoff;
         
         for (int k = 0; k < pathIndex4; k++) {
-          float nlx = lx + bl.BgLutObj[4].getX(k);
-          float nly = ly - bl.BgLutObj[4].getY(k);
+          float nlx = lx + bl.BgLutObj[GD.COS_LUT1].getX(k);
+          float nly = ly - bl.BgLutObj[GD.COS_LUT1].getY(k);
           
           qBg[SM].coinGrp[4].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -963,13 +963,13 @@ using System.Collections.Generic;
           ic += 1;
         }
         break;
-      case 28:
-        // Same path as case 24 but with nine coins, one more than case 24 uses.
+      case GD.GND2_COINGRP_RND:
+        // Same path as GND0_COINGRP_GIG_GAG but with nine coins, one more than it uses.
         int pathIndex5 = 9;
         ly += 3.0f;
         for (int k = 0; k < pathIndex5; k++) {
-          float nlx = lx + bl.BgLutObj[0].getX(k);
-          float nly = ly + bl.BgLutObj[0].getY(k);
+          float nlx = lx + bl.BgLutObj[GD.SIN_LUT0].getX(k);
+          float nly = ly + bl.BgLutObj[GD.SIN_LUT0].getY(k);
           
           qBg[SM].coinGrp[5].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -981,13 +981,13 @@ using System.Collections.Generic;
           ic += 1;
         }
         break;
-      case 29:
+      case GD.GND3_COINGRP_LIN:
         int pathIndex6 = 6;
         ly += gnd1Yoff;
         
         for (int k = 0; k < pathIndex6; k++) {
-          float nlx = lx + bl.BgLutObj[1].getX(k);
-          float nly = ly - bl.BgLutObj[1].getY(k);
+          float nlx = lx + bl.BgLutObj[GD.SIN_LUT1].getX(k);
+          float nly = ly - bl.BgLutObj[GD.SIN_LUT1].getY(k);
           
           qBg[SM].coinGrp[6].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -999,13 +999,13 @@ using System.Collections.Generic;
           ic += 1;
         }
         break;
-      case 30:
+      case GD.GND3_COINGRP_RND:
         int pathIndex7 = 6;
         ly += gnd1Yoff;
         
         for (int k = 0; k < pathIndex7; k++) {
-          float nlx = lx + bl.BgLutObj[2].getX(k);
-          float nly = ly - bl.BgLutObj[2].getY(k);
+          float nlx = lx + bl.BgLutObj[GD.SIN_LUT2].getX(k);
+          float nly = ly - bl.BgLutObj[GD.SIN_LUT2].getY(k);
           
           qBg[SM].coinGrp[7].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -1017,15 +1017,15 @@ using System.Collections.Generic;
           ic += 1;
         }
         break;
-      // Cases 42 and 43 reuse coinGrp[7], the same coins as case 30; whichever of them is placed
-      // last in a chunk holds those coins.
-      case 42:
+      // The GND4 groups reuse coinGrp[7], the same coins as GND3_COINGRP_RND; whichever of them is
+      // placed last in a chunk holds those coins.
+      case GD.GND4_COINGRP_new1:
         int pathIndex8 = 9;
         ly += gnd1Yoff;
         
         for (int k = 0; k < pathIndex8; k++) {
-          float nlx = lx + bl.BgLutObj[6].getX(k);
-          float nly = ly - bl.BgLutObj[6].getY(k);
+          float nlx = lx + bl.BgLutObj[GD.SIN_LUT3].getX(k);
+          float nly = ly - bl.BgLutObj[GD.SIN_LUT3].getY(k);
           
           qBg[SM].coinGrp[7].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -1037,13 +1037,13 @@ using System.Collections.Generic;
           ic += 1;
         }
         break;
-      case 43:
+      case GD.GND4_COINGRP_new2:
         int pathIndex9 = 9;
         ly += gnd1Yoff;
         
         for (int k = 0; k < pathIndex9; k++) {
-          float nlx = lx + bl.BgLutObj[7].getX(k);
-          float nly = ly - bl.BgLutObj[7].getY(k);
+          float nlx = lx + bl.BgLutObj[GD.COS_LUT3].getX(k);
+          float nly = ly - bl.BgLutObj[GD.COS_LUT3].getY(k);
           
           qBg[SM].coinGrp[7].itemObj[k].transform.parent = 
             qBg[SM].parentObj.transform;
@@ -1056,7 +1056,7 @@ using System.Collections.Generic;
         }
         break;
       ////
-      case 31:
+      case GD.EP:
         qBg[SM].EpObj.transform.parent = qBg[SM].parentObj.transform;
         qBg[SM].EpObj.transform.localPosition = new Vector3(lx, ly, 0);
       
@@ -1071,7 +1071,7 @@ using System.Collections.Generic;
       yield return 0;
     }
     
-    if (SM == 0) {
+    if (SM == SM1) {
       introSM1LoopDone = true;
     } else {
       introSM2LoopDone = true;
