@@ -2,22 +2,18 @@ using UnityEngine;
 
 public class CalculateAngle: MonoBehaviour {
 	/// <summary>
-	/// Slope angle of the line from form to to, in degrees; Atan keeps it within -90..90 whatever
+	/// Slope angle of the line from "from" to "to", in degrees; Atan keeps it within -90..90 whatever
 	/// the direction.
 	/// </summary>
-	public static float GetAngle(Vector3 form, Vector3 to){
-		Vector3 tempVertex = Vector3.zero;
-		tempVertex.x = to.x;
-		tempVertex.y = form.y;
+	public static float GetAngle(Vector3 from, Vector3 to){
+		float y = to.y - from.y;
+		float x = to.x - from.x;
 		
-		float z = to.y - tempVertex.y;
-		float x = tempVertex.x - form.x;
-		
-		float tanAngle = z/x;
+		float tanAngle = y/x;
 		return RadToDegree(Mathf.Atan(tanAngle));
 	}
 	
-	public static float RadToDegree(float radius){
-		return radius*180/Mathf.PI;
+	public static float RadToDegree(float radians){
+		return radians*180/Mathf.PI;
 	}
 }
