@@ -13,7 +13,7 @@ public class BaseLut
 	int lutName;
 	
 	// ## this List variable stores all the x and y positions of the game item
-	List <float> charsRow0 = new List<float>();
+	List <float> positions = new List<float>();
 
 	// ## this function sets the name of the look up table
 	public void setLutName(int name)
@@ -33,8 +33,8 @@ public class BaseLut
 	{
 		// X and Y are stored interleaved in one list, so entry n lives at indexes 2n and 2n+1;
 		// they must always be added as a pair.
-		charsRow0.Add(x);
-		charsRow0.Add(y);
+		positions.Add(x);
+		positions.Add(y);
 	}
 
 	//this function returns the number of X and Y positions stored inside
@@ -43,7 +43,7 @@ public class BaseLut
 	{
 		int val =0;
 		// Integer division counts complete pairs, e.g. 18 stored floats give 9 positions.
-		val = charsRow0.Count/2;
+		val = positions.Count/2;
 		return val;
 	}
 
@@ -53,7 +53,7 @@ public class BaseLut
 		float val =0;
 		// id is a position index, not a list index; id 3 reads list index 6 for X.
 		int idx = id*2;
-		val = charsRow0[idx+0];
+		val = positions[idx+0];
 		return val;
 	}
 
@@ -63,19 +63,19 @@ public class BaseLut
 		float val =0;
 		int idx = id*2;
 		// Y sits right after its X, e.g. id 3 reads list index 7.
-		val = charsRow0[idx+1];
+		val = positions[idx+1];
 		return val;
 	}
 
 	// ## this function clears the content of the list and sets it to null
 	public void nullObjects()
 	{
-		if (charsRow0 != null)
+		if (positions != null)
 		{
-			charsRow0.Clear();
+			positions.Clear();
 			// After this the table is unusable: any further add or get call on this object
 			// dereferences a null list.
-			charsRow0 = null;
+			positions = null;
 		}
 	}
 }
