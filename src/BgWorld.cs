@@ -396,7 +396,6 @@ using System.Collections.Generic;
   /// introSM1done.
   /// </summary>
   private IEnumerator introSM1() {
-    int[] sr;
     int start, end;
     float bgOffset;
     float ep2x;
@@ -574,7 +573,6 @@ using System.Collections.Generic;
   /// Same as introSM1 for chunk 1, with the start x taken from chunk 0.
   /// </summary>
   private IEnumerator introSM2() {
-    int[] sr;
     int start, end;
     float bgOffset;
     float ep1x;
@@ -713,8 +711,6 @@ using System.Collections.Generic;
     int cnt = gs.BgStyleObj[style].getNumChars(row);
     int ic = 0;
     float lx, ly = 0.0f;
-    float lz;
-    float ang;
     
     for (int i = 0; i < cnt; i++) {
       //get chars from previously generated style
@@ -1076,8 +1072,6 @@ using System.Collections.Generic;
     } else {
       introSM2LoopDone = true;
     }
-    
-    float ua, ub;
   }
   
   [System.Serializable]
