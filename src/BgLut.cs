@@ -60,7 +60,7 @@ public class BgLut
 			float scale = 1.5f*idx;
 			// posX is only the sine input; the stored X is the scaled offset, from 1.5 × -2 = -3
 			// up to 1.5 × 6 = 9 for the 9 cells.
-			float posX = (float)(i);
+			float posX = i;
 			float posY = 1*(Mathf.Sin(posX*th ));
 
 			// Argument order is X then Y, so scale becomes X and the sine value becomes Y.
