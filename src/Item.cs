@@ -197,7 +197,6 @@ public class Item : MonoBehaviour {
 	//Reset object
 	public void Reset () {
 		itemActive = false;
-		transform.position = new Vector3 (-100, -100, -100);
 		transform.position = new Vector3 (-100, -100, 0);
 		useAbsorb = false;
 	}
